@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Newtonsoft.Json;
+using System.Data.SqlClient;
+using calnetra;
+namespace onlineTest.app
+{
+    public class changepwd : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}
