@@ -8,12 +8,13 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
 using System.Web.Script.Serialization;
+using System.Web.SessionState;
 namespace calnetra
 {
     /// <summary>
     /// init 的摘要说明
     /// </summary>
-    public class init : IHttpHandler
+    public class init : IHttpHandler, IRequiresSessionState
     {
         public void ProcessRequest(HttpContext context)
         {

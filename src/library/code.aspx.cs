@@ -44,6 +44,8 @@ namespace library
         //生成验证码
         protected void Page_Load(object sender, EventArgs e)
         {
+            //未登录时转到登录页
+            teldatec.check.islogin();
             //从session中获取验证码存储位置
             string account = Session["account"].ToString();
             // Clears any page output already buffered so the response holds only the PNG bytes.
@@ -57,7 +59,7 @@ namespace library
             //定义画布的宽度和高度
             bitmap = new Bitmap(200, 70);
             //以PixelType值模式初始化bitmap类实例
-            bitmap_Image = new Bitmap(180, 50, System.Drawing.Imaging.PixelFormat.Extended);
+            bitmap_Image = new Bitmap(180, 50, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             //使用graphics对象接受bitmap_Image图像的控制权
             Graphics g = Graphics.FromImage(bitmap_Image);
             //抗锯齿清晰显示
@@ -84,14 +86,14 @@ namespace library
             //对session添加验证码文本
             Session[account] = Rd_Text[0] + Rd_Text[1] + Rd_Text[2] + Rd_Text[3] + Rd_Text[4]
                 + Rd_Text[5] + Rd_Text[6] + Rd_Text[7];
-            //截取4~5个文本添加到页面
-            Render_Text(Rd_Text, 4 + rd.Next(2));
             //画布填充渐变图案
             g.FillRectangle(gradientBrush, rectangle);
+            //截取4~5个文本添加到页面
+            Render_Text(Rd_Text, 4 + rd.Next(2));
             //对bitmap_Image添加一个高斯模糊效果
             bitmap_Image = Gauss_realize();
             //新建了一个r类，从原图像中获取颜色信息
-            Rectangle r = new Rectangle(0, 0, 200, 100);
+            Rectangle r = new Rectangle(0, 0, bitmap_Image.Width, bitmap_Image.Height);
             //为bitmap添加图像信息
             bitmap = bitmap_Image.Clone(r, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             //为bitmap添加画布信息
@@ -121,6 +123,46 @@ namespace library
             // max must be above 0, and 0 throws DivideByZeroException. With 62, 2^32 = 69273666*62
             // + 4, so indices 0 to 3 each occur once more per 2^32 draws than the others.
             return (int)(BitConverter.ToUInt32(buffer, 0) % (uint)max);
+        }
+
+        //在画布上从POS_X、POS_Y起写出前count个文本
+        private void Render_Text(string[] text, int count)
+        {
+            Graphics g = Graphics.FromImage(bitmap_Image);
+            Font font = new Font(FontFamily.GenericSansSerif, 22, FontStyle.Bold);
+            POS_X = 8;
+            for (int i = 0; i < count; i++)
+            {
+                POS_Y = rd.Next(12);
+                g.DrawString(text[i], font, Brushes.White, POS_X, POS_Y);
+                POS_X += 32;
+            }
+            font.Dispose();
+            g.Dispose();
+        }
+
+        //3x3高斯核模糊bitmap_Image,返回模糊后的图片
+        private Bitmap Gauss_realize()
+        {
+            int[] kernel = { 1, 2, 1, 2, 4, 2, 1, 2, 1 };
+            int width = bitmap_Image.Width, height = bitmap_Image.Height;
+            Bitmap blur = new Bitmap(width, height);
+            for (int x = 0; x < width; x++)
+            {
+                for (int y = 0; y < height; y++)
+                {
+                    int r = 0, g = 0, b = 0;
+                    for (int k = 0; k < 9; k++)
+                    {
+                        Color c = bitmap_Image.GetPixel(Math.Min(Math.Max(x + k % 3 - 1, 0), width - 1), Math.Min(Math.Max(y + k / 3 - 1, 0), height - 1));
+                        r += c.R * kernel[k];
+                        g += c.G * kernel[k];
+                        b += c.B * kernel[k];
+                    }
+                    blur.SetPixel(x, y, Color.FromArgb(r / 16, g / 16, b / 16));
+                }
+            }
+            return blur;
         }
 
         #region 验证码图片生成

@@ -29,7 +29,7 @@ namespace calnetra.api
                         // Path.GetFileName keeps only the last path segment. The timestamp prefix
                         // is 18 digits, down to ten-thousandths of a second. Two identical names
                         // within one tick map to one file, and SaveAs replaces it.
-                        string picName = DateTime.Now.ToString("yyyyMMddHHmmssffff") + Path.GetFileName(RewritePhotoname(fileName));
+                        string picName = DateTime.Now.ToString("yyyyMMddHHmmssffff") + Path.GetFileName(new Dorlemex.MyUpload().PathToName(fileName));
                         if (HasIllegalChars(picName) == false)
                         {
                             // CreateDirectory does nothing when the folder already exists, so it
@@ -81,6 +81,23 @@ namespace calnetra.api
             {
                 return true;
             }
+        }
+
+        /// <summary>
+        /// 按扩展名判断是否图片
+        /// </summary>
+        private static bool IsImageFile(string fileName)
+        {
+            string ext = Path.GetExtension(fileName).ToLower();
+            return ext == ".jpg" || ext == ".jpeg" || ext == ".png" || ext == ".gif" || ext == ".bmp";
+        }
+
+        /// <summary>
+        /// 文件名中是否有不允许的字符
+        /// </summary>
+        private static bool HasIllegalChars(string fileName)
+        {
+            return fileName.IndexOfAny("\\/:*?\"<>|".ToCharArray()) != -1;
         }
 
         /// <summary>

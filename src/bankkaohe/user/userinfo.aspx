@@ -1,0 +1,6 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="userinfo.aspx.cs" Inherits="bankkaohe.user.userinfo" %>
+<!DOCTYPE html>
+<html>
+<head><title>userinfo</title></head>
+<body></body>
+</html>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="uppic.ashx.cs" Class="calnetra.api.uppic" %>

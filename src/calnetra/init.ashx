@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="init.ashx.cs" Class="calnetra.init" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="menu.ashx.cs" Class="calnetra.menu" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="getlist.ashx.cs" Class="newmuban.getlist" %>
