@@ -33,7 +33,11 @@ public class SqlHelper
     /// <param name="sqlstr">SQL语句</param>
     public static void ExecuteSql(string sqlstr)
     {
-       
+        using (SqlConnection conn = new SqlConnection(connectionString))
+        {
+            conn.Open();
+            new SqlCommand(sqlstr, conn).ExecuteNonQuery();
+        }
     }
 
 
@@ -44,7 +48,23 @@ public class SqlHelper
         /// <param name="parm"></param>
         public static void ExecuteSql(string sqlstr, SqlParameter[] parm)
     {
-       
+        using (SqlConnection conn = new SqlConnection(connectionString))
+        {
+            conn.Open();
+            SqlTransaction tran = conn.BeginTransaction();
+            try
+            {
+                SqlCommand cmd = command(sqlstr, parm, conn);
+                cmd.Transaction = tran;
+                cmd.ExecuteNonQuery();
+                tran.Commit();
+            }
+            catch
+            {
+                tran.Rollback();
+                throw;
+            }
+        }
     }
  
 
@@ -57,7 +77,9 @@ public class SqlHelper
     /// <returns></returns>
     public static SqlDataReader dataReader(string sqlstr, SqlParameter[] parm)
     {
-        return null;
+        SqlConnection conn = new SqlConnection(connectionString);
+        conn.Open();
+        return command(sqlstr, parm, conn).ExecuteReader(CommandBehavior.CloseConnection);
     }
 
 
@@ -68,7 +90,19 @@ public class SqlHelper
     /// <returns>是否成功</returns>
     public static bool ExecuteNonQuery(string sqlstr, SqlParameter[] parm)
     {
-        return true;
+        try
+        {
+            using (SqlConnection conn = new SqlConnection(connectionString))
+            {
+                conn.Open();
+                command(sqlstr, parm, conn).ExecuteNonQuery();
+            }
+            return true;
+        }
+        catch (SqlException)
+        {
+            return false;
+        }
     }
 
 
@@ -79,7 +113,7 @@ public class SqlHelper
     /// <param name="sqlstr"></param>
     public static bool ExecuteUpdate(string sqlstr)
     {
-        return true;
+        return ExecuteUpdate(sqlstr, null);
     }
 
 
@@ -91,7 +125,15 @@ public class SqlHelper
     /// <returns></returns>
     public static bool ExecuteUpdate(string sqlstr, SqlParameter[] parm)
     {
-        return true;
+        try
+        {
+            ExecuteSql(sqlstr, parm);
+            return true;
+        }
+        catch (SqlException)
+        {
+            return false;
+        }
     }
 
 
@@ -105,9 +147,8 @@ public class SqlHelper
     /// <returns>DataRow</returns>
     public static DataRow GetDataRow(string strSQL)
     {
-      
-        return null;
-
+        DataTable dt = dataTable(strSQL);
+        return dt.Rows.Count > 0 ? dt.Rows[0] : null;
     }
 
 
@@ -118,9 +159,11 @@ public class SqlHelper
     /// <returns></returns>
     public static object ExecuteScalar(string sqlstr)
     {
-       
-
-        return null;
+        using (SqlConnection conn = new SqlConnection(connectionString))
+        {
+            conn.Open();
+            return new SqlCommand(sqlstr, conn).ExecuteScalar();
+        }
     }
 
     /// <summary>
@@ -130,8 +173,7 @@ public class SqlHelper
     /// <returns></returns>
     public static SqlDataReader dataReader(string sqlstr)
     {
-       
-        return null;
+        return dataReader(sqlstr, null);
     }
 
 
@@ -141,8 +183,11 @@ public class SqlHelper
     /// <param name="sdr"></param>
     public static void closeDataReader(ref SqlDataReader sdr)
     {
-       
-
+        if (sdr != null)
+        {
+            sdr.Close();
+            sdr = null;
+        }
     }
 
 
@@ -153,9 +198,9 @@ public class SqlHelper
     /// <returns></returns>
     public static DataSet dataSet(string sqlstr)
     {
-        
-
-        return null;
+        DataSet ds = new DataSet();
+        dataSet(sqlstr, ref ds);
+        return ds;
     }
 
 
@@ -169,9 +214,7 @@ public class SqlHelper
     /// <param name="ds"></param>
     public static void dataSet(string sqlstr, ref DataSet ds)
     {
-        
-       
-       
+        new SqlDataAdapter(sqlstr, connectionString).Fill(ds);
     }
 
     /// <summary>
@@ -181,8 +224,9 @@ public class SqlHelper
     /// <returns></returns>
     public static DataTable dataTable(string sqlstr)
     {
-        
-        return null;
+        DataTable dt = new DataTable();
+        dataTable(sqlstr, ref dt);
+        return dt;
     }
 
 
@@ -195,7 +239,12 @@ public class SqlHelper
     /// <returns></returns>
     public static DataTable dataTable(string sqlstr, SqlParameter[] parm)
     {
-        return null;
+        DataTable dt = new DataTable();
+        using (SqlConnection conn = new SqlConnection(connectionString))
+        {
+            new SqlDataAdapter(command(sqlstr, parm, conn)).Fill(dt);
+        }
+        return dt;
     }
 
 
@@ -206,8 +255,7 @@ public class SqlHelper
     /// <param name="dt"></param>
     public static void dataTable(string sqlstr, ref DataTable dt)
     {
-        
-       
+        new SqlDataAdapter(sqlstr, connectionString).Fill(dt);
     }
 
     /// <summary>
@@ -217,7 +265,7 @@ public class SqlHelper
     /// <returns></returns>
     public static DataView dataView(string sqlstr)
     {
-        return null;
+        return dataTable(sqlstr).DefaultView;
     }
 
     /// <summary>
@@ -229,7 +277,9 @@ public class SqlHelper
     /// <returns></returns>
     public static DataView dataView(string sqlstr, int StartIndex, int pageSize)
     {
-        return null;
+        DataSet ds = new DataSet();
+        new SqlDataAdapter(sqlstr, connectionString).Fill(ds, StartIndex, pageSize, "table");
+        return ds.Tables[0].DefaultView;
     }
 
 
@@ -240,7 +290,20 @@ public class SqlHelper
     /// <returns></returns>
     public static  bool chkExist(string sqlstr)
     {
-        return true;
+        return GetDataRow(sqlstr) != null;
     }
     #endregion
+
+    /// <summary>
+    /// 新建一条命令并带上参数
+    /// </summary>
+    private static SqlCommand command(string sqlstr, SqlParameter[] parm, SqlConnection conn)
+    {
+        SqlCommand cmd = new SqlCommand(sqlstr, conn);
+        if (parm != null)
+        {
+            cmd.Parameters.AddRange(parm);
+        }
+        return cmd;
+    }
 }
