@@ -14,6 +14,11 @@ namespace calnetra
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
+            //提交登录表单,登录成功进入后台
+            if (IsPostBack && teldatec.check.userlogin())
+            {
+                Response.Redirect("admin_main.aspx");
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Web;
 using System.Web.SessionState;
 using System.Collections.Generic;
@@ -16,7 +17,8 @@ namespace calnetra
         /// </summary>
         public void ProcessRequest(HttpContext context)
         {
-
+            DataTable dt = SqlHelper.dataTable("SELECT [id], [pid], [title], [herf] FROM [caidan] ORDER BY [id]");
+            context.Response.Write(GetJson(showTreelist(0, dt)));
         }
 
 
@@ -125,7 +127,21 @@ namespace calnetra
 
         private static List<treeNode> showTreelist(int pid, object list)
         {
-            return null;
+            List<treeNode> nodes = new List<treeNode>();
+            foreach (DataRow dr in ((DataTable)list).Rows)
+            {
+                if (System.Convert.ToInt32(dr["pid"]) == pid)
+                {
+                    treeNode node = new treeNode();
+                    node.id = System.Convert.ToInt32(dr["id"]);
+                    node.pid = pid;
+                    node.title = dr["title"].ToString();
+                    node.url = dr["herf"].ToString();
+                    node.children = showTreelist(node.id, list);
+                    nodes.Add(node);
+                }
+            }
+            return nodes;
         }
 
         /// <summary>
