@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Net.Sockets;
+using System.Data.SqlClient;
 using System.Web.Configuration;
 
 /// <summary>
@@ -50,6 +51,7 @@ namespace count
         {
             DateTime nowTime = DateTime.Now;//获取现在的时间  
             DateTime yestime = nowTime.AddMinutes(-1.0);//把现在的时间减去一分钟 
+            SqlHelper.ExecuteSql("DELETE FROM [onlineips] WHERE [names] = '' AND [shijian] < @yestime", new SqlParameter[] { new SqlParameter("@yestime", yestime) });
         }
         #endregion
 
@@ -61,6 +63,7 @@ namespace count
         {
             DateTime nowTime = DateTime.Now;//获取现在的时间  
             DateTime yestime = nowTime.AddMinutes(-1.0);//把现在的时间减去一分钟 
+            SqlHelper.ExecuteSql("DELETE FROM [onlineips] WHERE [names] <> '' AND [shijian] < @yestime", new SqlParameter[] { new SqlParameter("@yestime", yestime) });
         }
 
         #endregion
@@ -71,6 +74,13 @@ namespace count
         /// </summary>
         public static void delonline()
         {
+            HttpContext context = HttpContext.Current;
+            SqlParameter[] parm = {
+                new SqlParameter("@ip", teldatec.check.getip()),
+                new SqlParameter("@names", Convert.ToString(context.Session == null ? null : context.Session["account"])),//游客为空
+                new SqlParameter("@shijian", DateTime.Now) };
+            //记录上线并累计访问人数
+            SqlHelper.ExecuteUpdate("INSERT INTO [onlineips] ([ip], [names], [shijian]) VALUES (@ip, @names, @shijian); UPDATE [fangwen] SET [num] = [num] + 1", parm);
         }
         #endregion
 
@@ -81,7 +91,7 @@ namespace count
         /// <returns>string类型的在线总人数</returns>
         public static string online() 
         {
-            return "";
+            return SqlHelper.ExecuteScalar("SELECT COUNT(*) FROM [onlineips]").ToString();
         }
 
         #endregion
@@ -93,7 +103,7 @@ namespace count
         /// <returns>总的访问人数</returns>
         public static string counter()
         {
-            return "";
+            return SqlHelper.ExecuteScalar("SELECT [num] FROM [fangwen]").ToString();
         }
         #endregion
 
@@ -115,9 +125,9 @@ namespace count
         {
             // Doubling single quotes keeps the name inside the SQL string literal. A null name is
             // searched as an empty name.
-            int result = Convert.ToInt32(Countclass.bgrlxx.ExecuteScalar("SELECT COUNT(*) FROM [onlineips] WHERE [names] = '" + (username ?? "").Replace("'", "''") + "'"));
-            // Returns true only when no row in onlineips has this name.
-            return result == 0;
+            int result = Convert.ToInt32(SqlHelper.ExecuteScalar("SELECT COUNT(*) FROM [onlineips] WHERE [names] = '" + (username ?? "").Replace("'", "''") + "'"));
+            // Returns true when a row in onlineips has this name.
+            return result > 0;
         }
         #endregion
 
