@@ -17,9 +17,12 @@ namespace calnetra
 
 
 
+        /// <summary>
+        /// 类别为fenlei的新闻
+        /// </summary>
         public DataTable tabnews(string fenlei)
         {
-            return null;
+            return SqlHelper.dataTable("SELECT [id], [title], [fenlei] FROM [news] WHERE [fenlei] = @fenlei ORDER BY [id]", new SqlParameter[] { new SqlParameter("@fenlei", fenlei) });
         }
 
         /// <summary>
@@ -27,7 +30,8 @@ namespace calnetra
         /// </summary>
         protected void ButtonSel_Click(object sender, EventArgs e)
         {
-
+            GridView1.DataSource = tabnews(TextBox1.Text);
+            GridView1.DataBind();
         }
     }
 }

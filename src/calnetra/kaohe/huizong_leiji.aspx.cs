@@ -22,11 +22,19 @@ namespace calnetra.kaohe
         /// </summary>
         public static string sumjunfen(string fanganid, string userid, string shijian1, string shijian2)
         {
-            return null;
+            return sumfen("AVG", fanganid, userid, shijian1, shijian2);
         }
         public static string sumzongfen(string fanganid, string userid, string shijian1, string shijian2)
         {
-            return null;
+            return sumfen("SUM", fanganid, userid, shijian1, shijian2);
+        }
+        //用户在方案中两日期之间得分的平均分或总分
+        private static string sumfen(string fun, string fanganid, string userid, string shijian1, string shijian2)
+        {
+            SqlParameter[] parm = {
+                new SqlParameter("@fanganid", fanganid), new SqlParameter("@userid", userid),
+                new SqlParameter("@shijian1", shijian1), new SqlParameter("@shijian2", shijian2) };
+            return SqlHelper.dataTable("SELECT " + fun + "([fenshu]) FROM [defen] WHERE [fanganid] = @fanganid AND [userid] = @userid AND [shijian] BETWEEN @shijian1 AND @shijian2", parm).Rows[0][0].ToString();
         }
     }
 }

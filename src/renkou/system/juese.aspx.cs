@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -21,11 +23,23 @@ namespace renkou.system
 		}
    
 		/// <summary>
-		/// Returns null for any ids value, so callers must check for null before using the result.
+		/// ids 中的角色及其所有下级角色的 id,以逗号分隔
 		/// </summary>
 		public String childrenid(string ids)
 		{
-			return null;
+			DataTable dt = SqlHelper.dataTable("SELECT [id], [pid] FROM [juese]");
+			List<string> list = new List<string>(ids.Split(','));
+			for (int i = 0; i < list.Count; i++)
+			{
+				foreach (DataRow dr in dt.Rows)
+				{
+					if (dr["pid"].ToString() == list[i] && !list.Contains(dr["id"].ToString()))
+					{
+						list.Add(dr["id"].ToString());
+					}
+				}
+			}
+			return String.Join(",", list);
 
 		}
    
