@@ -2,7 +2,7 @@
 # SQL Server 的替身(stub):SQL Server 在本机无法安装,这里只讲 System.Data.SqlClient 用到的那部分
 # TDS 7.4 协议(PRELOGIN、LOGIN7、SQL 批处理、RPC sp_executesql、事务请求),真正的查询交给 SQLite。
 # 用法:python3 stubs/sqlserver.py 端口 建库脚本.sql
-import datetime, os, socket, socketserver, sqlite3, struct, sys, tempfile
+import datetime, os, socketserver, sqlite3, struct, sys, tempfile
 
 COLLATION = bytes([0x09, 0x04, 0xD0, 0x00, 0x34])  # Latin1_General_CI_AS
 PACKET = 4096
