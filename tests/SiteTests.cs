@@ -116,9 +116,9 @@ namespace tests
             string url = Post("onlineTest/manage/upload.ashx", "a.txt", new byte[] { 65 });
             string day = DateTime.Now.ToString("yyyyMMdd");
             Assert.StartsWith("/manage/uploadfile/ajax/" + day + "/", url);
-            string saved = Path.Combine(Site.Root, "src/onlineTest/manage/manage/uploadfile/information" + day, Path.GetFileName(url));
-            Assert.Equal("A", File.ReadAllText(saved));
+            Assert.Equal("A", Site.Client().GetStringAsync(Site.Url + url.Substring(1)).Result);
             Assert.Equal("上传文件扩展名是不允许的扩展名", Post("onlineTest/manage/upload.ashx", "a.exe", new byte[] { 65 }));
+            Assert.Equal("上传文件扩展名是不允许的扩展名", Post("onlineTest/manage/upload.ashx", "a.html", new byte[] { 65 }));
         }
     }
 }

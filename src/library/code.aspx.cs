@@ -91,10 +91,12 @@ namespace library
             //截取4~5个文本添加到页面
             Render_Text(Rd_Text, 4 + rd.Next(2));
             //对bitmap_Image添加一个高斯模糊效果
+            Bitmap bitmap_Source = bitmap_Image;
             bitmap_Image = Gauss_realize();
             //新建了一个r类，从原图像中获取颜色信息
             Rectangle r = new Rectangle(0, 0, bitmap_Image.Width, bitmap_Image.Height);
             //为bitmap添加图像信息
+            bitmap.Dispose();
             bitmap = bitmap_Image.Clone(r, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             //为bitmap添加画布信息
             Graphics graphics_Out = Graphics.FromImage(bitmap);
@@ -104,6 +106,8 @@ namespace library
             //释放各资源
             bitmap.Dispose();
             g.Dispose();
+            bitmap_Source.Dispose();
+            gradientBrush.Dispose();
             graphics_Out.Dispose();
             bitmap_Image.Dispose();
             // Ends the request so the page markup is not appended after the image data.

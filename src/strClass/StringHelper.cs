@@ -630,8 +630,8 @@ namespace strClass
         /// <returns>the formated string</returns>
         public static string FormatFloat(double source)
         {
-            double Points = source - Math.Floor(source);
-            string result = "" + (int)Math.Floor(source);
+            decimal Points = Math.Abs((decimal)source) - Math.Floor(Math.Abs((decimal)source));
+            string result = (source < 0 ? "-" : "") + (int)Math.Floor(Math.Abs((decimal)source));
             if (Points != 0)
             {
                 result = result + ".";
@@ -644,8 +644,8 @@ namespace strClass
                     }
                     else
                     {
-                        result = result + "" + (Points * 10);
-                        Points = Points * 10 - Math.Round(Points * 10, 0);
+                        result = result + "0";
+                        Points = Points * 10;
                     }
                 }
             }
@@ -694,7 +694,7 @@ namespace strClass
         public static string GetRandNum(int randNumLength)
         {
 
-            Random rd = new Random();
+            Random rd = new Random(Guid.NewGuid().GetHashCode());
             int value;
             char[] randCha = "0123456789".ToCharArray();
             string strRandValue = "";

@@ -83,7 +83,7 @@ namespace testkey
         public Int16 InputReportByteLength;
         public Int16 OutputReportByteLength;
         public Int16 FeatureReportByteLength;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 17)]
         public Int16[] Reserved;
         public Int16 NumberLinkCollectionNodes;
         public Int16 NumberInputButtonCaps;

@@ -13,9 +13,9 @@ namespace onlineTest.manage
         public void ProcessRequest(HttpContext context)
         {
             //文件保存目录路径
-            string savePath = "manage/uploadfile/information";
+            string savePath = "~/manage/uploadfile/ajax/";
             // 定义允许上传的文件扩展名
-            String fileTypes = "gif,jpg,jpeg,png,bmp,doc,docx,xls,xlsx,ppt,pdf,htm,html,txt,zip,rar,pptx";
+            String fileTypes = "gif,jpg,jpeg,png,bmp,doc,docx,xls,xlsx,ppt,pdf,txt,zip,rar,pptx";
             // 最大文件大小
             int maxSize = 1000000;
             //文件上传目录
@@ -39,7 +39,7 @@ namespace onlineTest.manage
             {
                 Directory.CreateDirectory(dirTemp);
             }
-            HttpPostedFile imgFile = context.Request.Files[0];
+            HttpPostedFile imgFile = context.Request.Files.Count > 0 ? context.Request.Files[0] : null;
             if (imgFile == null)
             {
                 new onlineTest.app.message().showmsg("请选择文件.");
