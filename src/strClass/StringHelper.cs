@@ -630,8 +630,9 @@ namespace strClass
         /// <returns>the formated string</returns>
         public static string FormatFloat(double source)
         {
-            decimal Points = Math.Abs((decimal)source) - Math.Floor(Math.Abs((decimal)source));
-            string result = (source < 0 ? "-" : "") + (int)Math.Floor(Math.Abs((decimal)source));
+            decimal value = Math.Abs((decimal)source);
+            decimal Points = value - Math.Floor(value);
+            string result = (source < 0 ? "-" : "") + (int)Math.Floor(value);
             if (Points != 0)
             {
                 result = result + ".";
