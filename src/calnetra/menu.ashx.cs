@@ -125,10 +125,10 @@ namespace calnetra
             return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(obj);
         }
 
-        private static List<treeNode> showTreelist(int pid, object list)
+        private static List<treeNode> showTreelist(int pid, DataTable list)
         {
             List<treeNode> nodes = new List<treeNode>();
-            foreach (DataRow dr in ((DataTable)list).Rows)
+            foreach (DataRow dr in list.Rows)
             {
                 if (System.Convert.ToInt32(dr["pid"]) == pid)
                 {
