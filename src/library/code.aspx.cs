@@ -66,18 +66,16 @@ namespace library
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             //定义矩阵画布为线性变化矩阵
             Rectangle rectangle = new Rectangle(0, 0, 200,80);
-            //定义线性图谱  起止颜色
-            Color color_Start, color_End;
             //随机生成一个float数值
             float num_angle = rd.Next(90);
             //对线性图谱初始化
             LinearGradientBrush gradientBrush = new LinearGradientBrush(rectangle,
-            color_Start = Color.FromArgb(216, 40, 0), //开始颜色
-            color_End = Color.FromArgb(0, 0, 255), //结束颜色
+            Color.FromArgb(216, 40, 0), //开始颜色
+            Color.FromArgb(0, 0, 255), //结束颜色
             num_angle, //线性模式
             true); //缩放图画
             //生成8个随机验证码文本
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < Rd_Text.Length; i++)
             {
                 // SecureNext(62) picks one of the 62 entries in codeChars for each of the 8
                 // characters.
