@@ -23,10 +23,8 @@ namespace count
         public static void sqlonline()
         {
             // A missing "onlinenum" setting gives 0, and a non-numeric one throws FormatException.
-            num = Convert.ToInt32(WebConfigurationManager.AppSettings["onlinenum"]);//储存在线人数的数据表
+            num = Convert.ToInt32(WebConfigurationManager.AppSettings["onlinenum"]);//最大在线人数
 
-            DateTime nowTime = DateTime.Now;//获取现在的时间  
-            DateTime yestime = nowTime.AddMinutes(-1.0);//把现在的时间减去一分钟    
             string result = online();//调用自定义函数获取在线人数
             int current;
             // If result is empty or not a number, current stays 0.
@@ -98,7 +96,7 @@ namespace count
 
         #region counter()
         /// <summary>
-        /// 访问人数}
+        /// 访问人数
         /// </summary>
         /// <returns>总的访问人数</returns>
         public static string counter()
