@@ -34,10 +34,9 @@ namespace onlineTest.manage
                 savePath = context.Server.MapPath(savePath);
             }
 
-            String dirTemp = savePath;
-            if (!Directory.Exists(dirTemp))
+            if (!Directory.Exists(savePath))
             {
-                Directory.CreateDirectory(dirTemp);
+                Directory.CreateDirectory(savePath);
             }
             HttpPostedFile imgFile = context.Request.Files.Count > 0 ? context.Request.Files[0] : null;
             if (imgFile == null)
@@ -59,7 +58,7 @@ namespace onlineTest.manage
                 fileName = Path.GetFileName(imgFile.FileName);
                 //检查扩展名
                 fileExt = Path.GetExtension(fileName).ToLower();
-                if (Array.IndexOf(fileTypes.Split(','), fileExt.Substring(1).ToLower()) == -1)
+                if (Array.IndexOf(fileTypes.Split(','), fileExt.Substring(1)) == -1)
                 {
                     new onlineTest.app.message().showmsg("上传文件扩展名是不允许的扩展名");
                     return;
