@@ -32,8 +32,7 @@ namespace calnetra
 
             /*菜单1*/
             init.treeNode calnetra = new init.treeNode();
-            initClass cls_calnetra = new initClass();
-            DataTable dt_calnetra = cls_calnetra.getCalnetraTable(pid);
+            DataTable dt_calnetra = _initClass.getCalnetraTable(pid);
             if (dt_calnetra.Rows.Count > 0)
             {
 
@@ -49,7 +48,7 @@ namespace calnetra
                     calnetra1.icon = dt_calnetra.Rows[ii]["icon"].ToString();
                     calnetra1.child = new List<treeNode>();
                     /*二级菜单*/
-                    DataTable dt_fggz1 = cls_calnetra.getCalnetraTable(Int32.Parse(dt_calnetra.Rows[ii]["id"].ToString()));
+                    DataTable dt_fggz1 = _initClass.getCalnetraTable(Int32.Parse(dt_calnetra.Rows[ii]["id"].ToString()));
 
                     for (int j = 0; j < dt_fggz1.Rows.Count; j++)
                     {
