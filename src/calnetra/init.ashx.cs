@@ -48,14 +48,14 @@ namespace calnetra
                     calnetra1.icon = dt_calnetra.Rows[ii]["icon"].ToString();
                     calnetra1.child = new List<treeNode>();
                     /*二级菜单*/
-                    DataTable dt_fggz1 = _initClass.getCalnetraTable(Int32.Parse(dt_calnetra.Rows[ii]["id"].ToString()));
+                    DataTable dt_calnetra1 = _initClass.getCalnetraTable(Int32.Parse(dt_calnetra.Rows[ii]["id"].ToString()));
 
-                    for (int j = 0; j < dt_fggz1.Rows.Count; j++)
+                    for (int j = 0; j < dt_calnetra1.Rows.Count; j++)
                     {
                         init.treeNode calnetra2 = new init.treeNode();
-                        calnetra2.title = dt_fggz1.Rows[j]["title"].ToString();
-                        calnetra2.icon = dt_fggz1.Rows[j]["icon"].ToString();
-                        calnetra2.href = dt_fggz1.Rows[j]["herf"].ToString();
+                        calnetra2.title = dt_calnetra1.Rows[j]["title"].ToString();
+                        calnetra2.icon = dt_calnetra1.Rows[j]["icon"].ToString();
+                        calnetra2.href = dt_calnetra1.Rows[j]["herf"].ToString();
                         calnetra1.child.Add(calnetra2);
                     }
                     if (calnetra1.child.Count < 1)//是否为末级节点
