@@ -24,19 +24,19 @@ namespace strClass
         /// </summary>
         public static bool IsContains(string[] strs, string value)
         {
-            bool result3 = false;
+            bool result = false;
             if (strs.Length > 0)
             {
                 foreach (string Temp in strs)
                 {
                     if (Temp == value)
                     {
-                        result3 = true;
+                        result = true;
                         break;
                     }
                 }
             }
-            return result3;
+            return result;
         }
 
         /// <summary>
@@ -107,9 +107,8 @@ namespace strClass
             // The order matters. The keyword pattern runs on the lower-cased text, so the output
             // never keeps the caller's casing. After that the filter pattern runs, then HTML
             // encoding, and last the literal removal of "delete" and the quote swap.
-            string SQLinjectPattern = sqlKeywordPattern;
             string sourceLC = source.ToLower();
-            System.Text.RegularExpressions.Regex pattern = new System.Text.RegularExpressions.Regex(SQLinjectPattern);
+            System.Text.RegularExpressions.Regex pattern = new System.Text.RegularExpressions.Regex(sqlKeywordPattern);
             source = pattern.Replace(sourceLC, "");
             pattern = new System.Text.RegularExpressions.Regex(sqlFilterPattern);
             source = pattern.Replace(source, "");
@@ -285,7 +284,6 @@ namespace strClass
         {
             string strReturnStr = "";
             int iRndSeed1 = 65;
-            int iRndSeed2 = 90;
            
             char chrRnd;
             System.Random Rd = new Random(StringHelper.GetNewSeed());
@@ -363,7 +361,7 @@ namespace strClass
             {
                 // Uses the current culture and allows surrounding white space and a sign. Null,
                 // empty text and values outside int, such as "2147483648", return false.
-                int Temp = int.Parse(source);
+                int.Parse(source);
                 return true;
             }
             catch
@@ -384,7 +382,7 @@ namespace strClass
             {
                 // float.Parse with the current culture also accepts group separators and
                 // exponents, so under en-US "1,000" and "1e3" both return true.
-                float Temp = float.Parse(source);
+                float.Parse(source);
                 return true;
 
             }
@@ -545,7 +543,7 @@ namespace strClass
                 char temp = Value[i];
                 if (PendingNumber > 0)
                 {
-                    if ((int)(temp) > 127)
+                    if (temp > 127)
                     {
                         PendingNumber = PendingNumber - 2;
                         RealNumber++;
@@ -640,7 +638,7 @@ namespace strClass
                 {
                     if (((int)Math.Floor(Points * 10)) != 0)
                     {
-                        result = result + "" + (int)Math.Floor(Points * 10);
+                        result = result + (int)Math.Floor(Points * 10);
                         Points = Points * 10 - Math.Floor(Points * 10);
                     }
                     else
@@ -656,14 +654,14 @@ namespace strClass
         /// <summary>
         ///Format the date
         /// </summary>
-        /// <param name="Scurce">the date string to be formated</param>
+        /// <param name="source">the date string to be formated</param>
         /// <returns>the formated string</returns>
-        public static string FormatDate(string Scurce)
+        public static string FormatDate(string source)
         {
 
             // Needs at least three '-'-separated parts, or it throws IndexOutOfRangeException. The
             // parts are copied without padding, so "yyyy-MM-dd" becomes "yyyy年MM月dd日".
-            string result = string.Format("{0}年{1}月{2}日", Scurce.Split('-')[0], Scurce.Split('-')[1], Scurce.Split('-')[2]);
+            string result = string.Format("{0}年{1}月{2}日", source.Split('-')[0], source.Split('-')[1], source.Split('-')[2]);
             return result;
 
         }
